@@ -1,0 +1,24 @@
+using SlotCore;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// View for the safe rules pop-up.
+/// </summary>
+public class SafeTableWindow : BaseWindow
+{
+    [SerializeField]
+    private SlotButton btnClose;
+    [SerializeField]
+    private SlotButton btnReturn;
+
+    public SlotButton buttonClose
+    {
+        get { return btnClose; }
+    }
+
+    public SlotButton buttonReturn
+    {
+        get { return btnReturn; }
+    }
+}
