@@ -40,6 +40,7 @@ public class JsonLoader
                     music.GameName = Scenes.None;
                 }
                 levels.Add(music);
+                num++;
             }
         }
 

@@ -27,6 +27,8 @@ public class LobbyView : MonoBehaviour
     private ProgressBar viewProgress;
     [SerializeField]
     private TextMeshPro txtCurrentLevel, txtExp;
+    [SerializeField]
+    private MiniGameButtonView bonusSlotButton, safeGameButton;
 
     /// <summary>
     /// Subscriptions made here are removed in OnDisable, not OnDestroy.
@@ -39,6 +41,8 @@ public class LobbyView : MonoBehaviour
         GameCore.Instance.User.Social.eLogout += LogoutListener;
         btnFB.OnClick += SocailButtonLogic;
         btnSound.OnClick += ClickSound;
+        bonusSlotButton.Activate(GameCore.Instance.User.DailyGame, GameEvents.RESPAWN_FREE_BONUS, Scenes.BonusSlot);
+        safeGameButton.Activate(GameCore.Instance.User.StrongBoxGame, GameEvents.RESPAWN_FREE_BONUS_SAFE, Scenes.SafeGame);
         GameCore.Instance.gSound.PlayMusic(SoundEnums.MAIN_SOUND);
         // The button starts in its on state and is flipped once to match a stored off setting.
         if(!GameCore.Instance.User.Settings.Sound)

@@ -22,7 +22,7 @@ namespace SlotCore
         /// <summary>
         /// The arguments are stored as passed, with no null checks.
         /// </summary>
-        public SlotDataController(Slot slot, SlotModel modelGame,IGame balance, ScreenMode screenMode , Scenes scene , RiskGame riskGame)
+        public SlotDataController(Slot slot, SlotModel modelGame,IGame balance, ScreenMode screenMode , Scenes scene = Scenes.None , RiskGame riskGame = RiskGame.CARD)
         {
             _slot = slot;
 

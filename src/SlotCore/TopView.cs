@@ -55,6 +55,11 @@ namespace SlotCore
 			get{ return txtBank; }
 		}
 
+		void Awake()
+		{
+			btnBank.onClick.AddListener(() => GameCore.Instance.windowControlManager.GetControl(Windows.BANK).Show());
+		}
+
         /// <summary>
         /// The progress value is passed to the bar unchanged; its range is set by ProgressBar.
         /// </summary>
