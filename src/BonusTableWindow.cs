@@ -1,23 +1,7 @@
-using SlotCore;
-using UnityEngine;
-
 /// <summary>
-/// View for the bonus slot's rules table pop-up.
+/// View for the bonus slot's rules table pop-up, with the same close and return buttons as the
+/// safe table.
 /// </summary>
-public class BonusTableWindow : BaseWindow
+public class BonusTableWindow : SafeTableWindow
 {
-    [SerializeField]
-    private SlotButton btnClose;
-    [SerializeField]
-    private SlotButton btnReturn;
-
-    public SlotButton buttonClose
-    {
-        get { return btnClose; }
-    }
-
-    public SlotButton buttonReturn
-    {
-        get { return btnReturn; }
-    }
 }

@@ -52,8 +52,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            Component component = obj as Component;
-            Engine.Destroy(component != null ? component.gameObject : (GameObject)obj);
+            Engine.Destroy((GameObject)obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
