@@ -118,11 +118,6 @@ namespace UnityEngine
             get { return (Transform)components[0]; }
         }
 
-        public bool activeSelf
-        {
-            get { return active; }
-        }
-
         public bool activeInHierarchy
         {
             get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
@@ -543,7 +538,6 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            Time.time += deltaTime;
             if (pendingLoad != null && pendingLoad.allowSceneActivation)
             {
                 pendingScene = pendingLoad.scene;

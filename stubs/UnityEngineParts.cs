@@ -67,11 +67,6 @@ namespace UnityEngine
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
-        }
     }
 
     public struct Quaternion
@@ -98,13 +93,8 @@ namespace UnityEngine
 
     public struct Rect
     {
-        public float width;
-        public float height;
-
         public Rect(float x, float y, float width, float height)
         {
-            this.width = width;
-            this.height = height;
         }
     }
 
@@ -245,7 +235,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime;
-        public static float time;
     }
 
     public static class Screen
@@ -263,11 +252,6 @@ namespace UnityEngine
         public static bool mouseHeld;
         internal static bool wasHeld;
 
-        public static bool GetMouseButton(int button)
-        {
-            return mouseHeld;
-        }
-
         public static bool GetMouseButtonDown(int button)
         {
             return mouseHeld && !wasHeld;
@@ -282,7 +266,6 @@ namespace UnityEngine
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
         ReachableViaLocalAreaNetwork
     }
 
