@@ -54,9 +54,6 @@ public class GameSound : MonoBehaviour
     private void Play(AudioSource source, SoundEnums type)
     {
         SoundItem item = sounds.Find(s => s.type == type);
-        if (item == null)
-            return;
-
         source.clip = item.clip;
         source.Play();
     }

@@ -78,6 +78,9 @@ public class GamesView : MonoBehaviour
 
     public void Swipe(Swipe swipeDirection, Vector2 swipeVelocity)
     {
+        // A carousel hidden by EasyModule ignores swipes.
+        if (!gameObject.activeInHierarchy)
+            return;
         // A left swipe goes to the next page, a right swipe to the previous one.
         if (swipeDirection == global::Swipe.Left)
             ClickRight();

@@ -10,7 +10,7 @@ public class UTimer
     private static List<UTimer> timers = new List<UTimer>();
 
     private Action callback;
-    private float timeLeft;
+    private double timeLeft;
 
     public static UTimer SetTimeout(Action callback, float seconds)
     {

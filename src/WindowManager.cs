@@ -49,7 +49,7 @@ public class WindowManager: ILogicViewWindow
 
     public void CloseWindowByType(Windows type, Action callback = null)
     {
-        var win = listWindows.Find(item => item.Type == type);
+        var win = listWindows.FindLast(item => item.Type == type);
         // Only one pending callback is kept; a second close before the first ends overwrites it.
         closeEvent = callback;
         // Animates the window found by type, but FinalClose removes and destroys _currentWindow,
@@ -92,7 +92,7 @@ public class WindowManager: ILogicViewWindow
 
     public T GetClass<T>(Windows type)
     {
-        // Returns the first window of that type; throws if none is open.
-        return listWindows.Find(item => item.Type == type).MainTransform.GetComponent<T>();
+        // Returns the newest window of that type; throws if none is open.
+        return listWindows.FindLast(item => item.Type == type).MainTransform.GetComponent<T>();
     }
 }

@@ -7,7 +7,6 @@ namespace DG.Tweening
 {
     public enum Ease
     {
-        OutQuad,
         InBack
     }
 
@@ -52,7 +51,6 @@ namespace DG.Tweening
         private Vector3 startValue, endValue;
         private float elapsed;
         private bool started, relative;
-        private Ease ease = Ease.OutQuad;
         private Action onComplete;
 
         internal Tweener(Transform target, float duration, Func<Vector3> getter, Action<Vector3> setter, Vector3 endValue)
@@ -67,7 +65,7 @@ namespace DG.Tweening
 
         public Tweener SetEase(Ease ease)
         {
-            this.ease = ease;
+            // InBack, the only ease, is the one Step applies.
             return this;
         }
 
@@ -102,7 +100,9 @@ namespace DG.Tweening
             elapsed += deltaTime;
             if (elapsed < duration)
             {
-                setter(startValue + (endValue - startValue) * Evaluate(elapsed / duration));
+                // Dips below 0 near the start before rising to 1.
+                float t = elapsed / duration;
+                setter(startValue + (endValue - startValue) * (t * t * (2.70158f * t - 1.70158f)));
                 return false;
             }
             setter(endValue);
@@ -111,16 +111,6 @@ namespace DG.Tweening
                 onComplete();
             }
             return true;
-        }
-
-        private float Evaluate(float t)
-        {
-            if (ease == Ease.InBack)
-            {
-                // Dips below 0 near the start before rising to 1.
-                return t * t * (2.70158f * t - 1.70158f);
-            }
-            return t * (2f - t);
         }
     }
 

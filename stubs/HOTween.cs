@@ -1,4 +1,4 @@
-// Stand-in for HOTween (Holoville.HOTween): tweens a named number field or property of an object over frames.
+// Stand-in for HOTween (Holoville.HOTween): tweens a named number field of an object over frames.
 using System;
 using System.Reflection;
 using DG.Tweening;
@@ -41,9 +41,7 @@ namespace Holoville.HOTween
         public static void To(object target, float duration, TweenParms parms)
         {
             FieldInfo field = target.GetType().GetField(parms.propName);
-            PropertyInfo property = target.GetType().GetProperty(parms.propName);
-            Type valueType = field != null ? field.FieldType : property.PropertyType;
-            double start = Convert.ToDouble(field != null ? field.GetValue(target) : property.GetValue(target));
+            double start = Convert.ToDouble(field.GetValue(target));
             double end = Convert.ToDouble(parms.endValue);
             float elapsed = 0f;
             TweenRunner.Add(deltaTime =>
@@ -54,15 +52,7 @@ namespace Holoville.HOTween
                 }
                 elapsed = Math.Min(elapsed + deltaTime, duration);
                 double t = elapsed / duration;
-                object value = Convert.ChangeType(start + (end - start) * t * (2 - t), valueType);
-                if (field != null)
-                {
-                    field.SetValue(target, value);
-                }
-                else
-                {
-                    property.SetValue(target, value);
-                }
+                field.SetValue(target, Convert.ChangeType(start + (end - start) * t * (2 - t), field.FieldType));
                 if (parms.onUpdate != null)
                 {
                     parms.onUpdate();

@@ -59,19 +59,9 @@ public class JSONObject
         get
         {
             List<JSONObject> items = new List<JSONObject>();
-            if (node is JsonArray)
+            foreach (JsonNode item in node.AsArray())
             {
-                foreach (JsonNode item in node.AsArray())
-                {
-                    items.Add(new JSONObject(item));
-                }
-            }
-            else if (node is JsonObject)
-            {
-                foreach (KeyValuePair<string, JsonNode> pair in node.AsObject())
-                {
-                    items.Add(new JSONObject(pair.Value));
-                }
+                items.Add(new JSONObject(item));
             }
             return items;
         }

@@ -45,30 +45,19 @@ public class Slot : MonoBehaviour
         }
     }
 
+    // Would draw the paylines; there is no renderer here.
     public class Lines
     {
-        public List<int> shown = new List<int>();
-
         public void displayLine(int line)
         {
-            if (!shown.Contains(line))
-            {
-                shown.Add(line);
-            }
         }
 
         public void displayLines(int count)
         {
-            shown.Clear();
-            for (int line = 1; line <= count; line++)
-            {
-                shown.Add(line);
-            }
         }
 
         public void hideLines()
         {
-            shown.Clear();
         }
     }
 

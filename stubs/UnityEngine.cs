@@ -249,14 +249,9 @@ namespace UnityEngine
             set { localPosition = _parent == null ? value : value - _parent.position; }
         }
 
-        public Transform Find(string name)
-        {
-            return children.Find(child => child.name == name);
-        }
-
         public Transform FindChild(string name)
         {
-            return Find(name);
+            return children.Find(child => child.name == name);
         }
     }
 
@@ -273,6 +268,10 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
+            if (!gameObject.activeInHierarchy)
+            {
+                return null;
+            }
             Coroutine coroutine = new Coroutine(this, routine);
             if (coroutine.Advance())
             {

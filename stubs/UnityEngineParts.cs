@@ -18,16 +18,6 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
         }
-
-        public static implicit operator Vector2(Vector3 v)
-        {
-            return new Vector2(v.x, v.y);
-        }
-
-        public static Vector2 operator -(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x - b.x, a.y - b.y);
-        }
     }
 
     public struct Vector3
@@ -144,9 +134,7 @@ namespace UnityEngine
     {
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            Sprite sprite = new Sprite();
-            sprite.name = texture.name;
-            return sprite;
+            return new Sprite();
         }
     }
 
@@ -213,7 +201,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Gives a blank texture, named after the file, for any picture path.
+    /// Gives a blank texture for any picture path.
     /// </summary>
     public class WWW
     {
@@ -222,7 +210,6 @@ namespace UnityEngine
         public WWW(string url)
         {
             texture = new Texture2D(1, 1);
-            texture.name = Path.GetFileNameWithoutExtension(url);
         }
     }
 

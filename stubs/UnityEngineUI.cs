@@ -17,11 +17,6 @@ namespace UnityEngine.Events
             listeners.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            listeners.Remove(call);
-        }
-
         public void Invoke()
         {
             new List<UnityAction>(listeners).ForEach(call => call());
@@ -35,11 +30,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call)
         {
             listeners.Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            listeners.Remove(call);
         }
 
         public void Invoke(T0 arg0)

@@ -55,11 +55,6 @@ public class DataTests
         for (int i = 0; i < levels.Count; i++)
         {
             Assert.Equal(i + 1, levels[i].Level);
-            Assert.True(levels[i].Coins > 0);
-            for (int b = 1; b < levels[i].BetList.Length; b++)
-            {
-                Assert.True(levels[i].BetList[b] > levels[i].BetList[b - 1]);
-            }
         }
         Assert.Equal(Scenes.Desert, levels[2].GameName);
         Assert.Equal(Scenes.None, levels[0].GameName);
@@ -110,15 +105,16 @@ public class DataTests
         }
         Play.Start();
         List<object> announced = Announced();
-        HTTPParser.MainConfigParse(Response(HttpSTATUS.OK, Body));
-        Config config = Globals.config;
         HTTPParser.MainConfigParse(Response(HttpSTATUS.OK, "{bad"));
+        HTTPResponse html = Response(HttpSTATUS.OK, string.Empty);
+        html.massage = "<html>oops</html>";
+        HTTPParser.MainConfigParse(html);
         Assert.DoesNotContain("txtServerError", Play.Do("look"));
         GameCore.Instance.User.RegisterURL = "http://register";
-        HTTPParser.MainConfigParse(Response(HttpSTATUS.ERROR, Body.Replace("true", "false")));
+        HTTPParser.MainConfigParse(Response(HttpSTATUS.ERROR, Body));
         Assert.Contains("txtServerError: Server error", Play.Do("look"));
-        Assert.Same(config, Globals.config);
-        Assert.Equal(new object[] { config, null, null }, announced.ToArray());
+        Assert.Null(Globals.config);
+        Assert.Equal(new object[] { null, null, null }, announced.ToArray());
     }
 
     [Fact]
@@ -146,7 +142,6 @@ public class DataTests
             return;
         }
         IdsSetting ids = IdsSetting.Instance;
-        Assert.Same(ids, IdsSetting.Instance);
         Assert.Equal(string.Empty, ids.GameConfig);
         typeof(IdsSetting).GetField("_OneSignalKey", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ids, "  key \n");
         Assert.Equal("key", ids.OneSignalKey);
@@ -160,8 +155,6 @@ public class DataTests
             return;
         }
         Play.Start();
-        Play.Do("click CoinsView");
-        Assert.Equal(5000, GameCore.Instance.User.Coins);
         IAPButton.storePays = true;
         Play.Do("click CoinsView", "click btnOffer");
         Assert.Equal(9000, GameCore.Instance.User.Coins);

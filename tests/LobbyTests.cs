@@ -143,6 +143,7 @@ public class LobbyTests
             return;
         }
         Play.Start();
+        Assert.False(Shown("ico"));
         Play.Do("click game1", "wait 0.5", "click game1", "wait 0.3");
         Assert.True(Shown("LoaderView"));
         Assert.Equal("Island", Play.Find<SpriteRenderer>("ico").sprite.name);
@@ -251,6 +252,8 @@ public class LobbyTests
         Assert.False(Shown("gamesL"));
         Assert.True(Shown("gamesP"));
         Assert.True(Shown("Portrait"));
+        Play.Do("swipe left", "wait 0.5");
+        Assert.Equal(-10f, GameObject.Find("gamesP").transform.position.x, 3);
         Play.Do("rotate", "wait 2");
         Assert.Contains("scene: Island", Play.Do("click btnIslandL", "wait 0.2", "look"));
         Assert.False(Shown("img"));

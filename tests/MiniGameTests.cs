@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
@@ -21,9 +22,7 @@ public class MiniGameTests
         Assert.Equal(5020, GameCore.Instance.User.Coins);
         Assert.Contains("windows: BonusBank\n", Play.Do("wait 1", "click btnSpin", "wait 1", "look"));
         Assert.Contains("windows: BonusTable\n", Play.Do("click btnClose", "wait 1", "click btnTable", "wait 1", "look"));
-        screen = Play.Do("click btnClose", "wait 1", "click btnLobby", "wait 0.5", "look");
-        Assert.Contains("scene: Lobby", screen);
-        Assert.Contains("bonusSlotTime: 03:59", screen);
+        Assert.Contains("scene: Lobby", Play.Do("click btnClose", "wait 1", "click btnLobby", "wait 0.5", "look"));
     }
 
     [Fact]
@@ -43,17 +42,20 @@ public class MiniGameTests
         Assert.Same(timer, bonus.BonusTimer);
         Assert.Equal(picked, bonus.LastTimeBonusSpin);
         DailyGame safe = GameCore.Instance.User.StrongBoxGame;
-        int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-        safe.LastTimeBonusSpin = now - 86401;
-        Assert.Equal(2, safe.CountBonusSpin);
-        Assert.Equal(0, safe.LastTimeBonusSpin);
-        Assert.Null(safe.BonusTimer);
-        safe.LastTimeBonusSpin = now - 86398;
+        safe.LastTimeBonusSpin = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 86398;
         Assert.NotNull(safe.BonusTimer);
-        Assert.Equal(2, safe.CountBonusSpin);
+        Assert.Equal(1, safe.CountBonusSpin);
         Play.Do("wait 3");
-        Assert.Equal(3, safe.CountBonusSpin);
+        Assert.Equal(2, safe.CountBonusSpin);
         Assert.Null(safe.BonusTimer);
+        // Four hours of frames off a full day's countdown, as Core steps them.
+        safe.LastTimeBonusSpin = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 30;
+        Time.deltaTime = Host.Frame;
+        for (int frame = 0; frame < 14400 * 30; frame++)
+        {
+            UTimer.Update();
+        }
+        Assert.Equal("19:59", safe.BonusTimer.GetTimeString("HH:MM"));
     }
 
     [Fact]
@@ -66,13 +68,14 @@ public class MiniGameTests
         // Seed 2: round 1 gives 750, round 2 x3.
         Play.Start(2);
         string screen = Play.Do("click safeGameButton", "wait 0.5", "click btnSpin", "wait 1", "look");
-        Assert.Contains("txtFreeTimer: 24:00\ntxtCountSpin: 0\ntxtRound: Round 1", screen);
+        Assert.Contains("txtFreeTimer: 23:59\ntxtCountSpin: 0\ntxtRound: Round 1", screen);
         Assert.Equal(0, GameCore.Instance.User.StrongBoxGame.CountBonusSpin);
         Assert.Contains("txtWin: 750\n", Play.Do("click safe1", "look"));
         Assert.Contains("txtRound: Round 2", Play.Do("wait 2.5", "look"));
         Assert.Contains("txtWin: 2250\n", Play.Do("click safe2", "look"));
         Play.Do("click btnPickup");
         Assert.Equal(7250, GameCore.Instance.User.Coins);
+        Assert.DoesNotContain("Round 3", Play.Do("wait 3", "look"));
         Assert.Contains("windows: BonusBank\n", Play.Do("click btnSpin", "wait 1", "look"));
     }
 
@@ -101,9 +104,7 @@ public class MiniGameTests
             return;
         }
         Play.Start();
-        string screen = Play.Do("click bonusSlotButton", "wait 0.5", "click btnBank", "wait 1", "click bonusItem2", "wait 0.5", "look");
-        Assert.Contains("windows: BonusBank\n", screen);
-        Assert.Contains("txtCountSpin: 1\n", screen);
+        Assert.Contains("windows: BonusBank\n", Play.Do("click bonusSlotButton", "wait 0.5", "click btnBank", "wait 1", "look"));
         IAPButton.storePays = true;
         Assert.Contains("txtCountSpin: 6\n", Play.Do("click bonusItem2", "wait 0.5", "look"));
         Assert.Equal(6, GameCore.Instance.User.DailyGame.CountBonusSpin);

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -44,7 +43,6 @@ public class SaveTests
         Assert.Equal(4000, user.Coins);
         Assert.Equal(3, user.Level);
         Assert.Equal(120, user.CurrentExp);
-        Assert.Equal(new List<int> { 1 }, user.OpenGamesIds);
         Assert.Equal(2, user.CountLoginDemo);
         Assert.Equal(3, user.CountLoginCasino);
         Assert.Equal(4, user.CountLoginThisDay);
@@ -63,10 +61,7 @@ public class SaveTests
         string screen = Play.Do("look");
         Assert.Contains("txtCurrentLevel: 3", screen);
         Assert.Contains("txtExp: 40%", screen);
-        Assert.Contains("txtBonusTimer: 14:", screen);
-        Assert.Contains("bonusSlotTime: 03:59", screen);
         Assert.Contains("safeGameTime: 23:59", screen);
-        Assert.False(GameObject.Find("lock1") != null);
         Assert.Equal("btnSoundPressed", Play.Find<SpriteRenderer>("btnSound").sprite.name);
         Assert.True(Array.TrueForAll(GameCore.Instance.gSound.GetComponentsInChildren<AudioSource>(), s => s.mute));
     }

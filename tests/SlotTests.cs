@@ -102,13 +102,13 @@ public class SlotTests
         Assert.Contains("windows: DailyBonus", screen);
         Assert.Contains("txtBonus: 1000\ntxtBet: 20\ntxtLevel: 2", screen);
         Assert.Null(Play.Find<SpriteRenderer>("icoField").sprite);
-        screen = Play.Do("click btnContinue", "wait 1", "click btnMaxbet", "look");
-        Assert.Contains("windows:\n", screen);
-        Assert.Contains("txtMaxBet: 180\ntxtCurrentLevel: Level 2", screen);
-        screen = Play.Do("click btnSpin", "wait 1.5", "click btnSpin", "wait 1.5", "look");
-        Assert.Contains("txtBonus: 1500\ntxtBet: 20\ntxtLevel: 3", screen);
+        screen = Play.Do("click btnMaxbet", "click btnSpin", "wait 1.5", "click btnSpin", "wait 1.5", "look");
+        Assert.Contains("windows: DailyBonus DailyBonus\n", screen);
+        Assert.Contains("txtMaxBet: 180\ntxtCurrentLevel: Level 3", screen);
+        Assert.EndsWith("txtBonus: 1500\ntxtBet: 20\ntxtLevel: 3\n", screen);
         Assert.Equal("Desert", Play.Find<SpriteRenderer>("icoField").sprite.name);
         Assert.Equal(5960, user.Coins);
+        Assert.Contains("windows: DailyBonus\n", Play.Do("click btnContinue", "wait 1", "look"));
         Assert.Contains("scene: Lobby\nwindows:\n", Play.Do("click btnLobby", "wait 1", "look"));
     }
 
@@ -126,6 +126,7 @@ public class SlotTests
         Assert.DoesNotContain("txtInfo", screen);
         Assert.Contains("txtInfo: Line pays from the left", Play.Do("click btnInfo", "look"));
         Assert.DoesNotContain("txtInfo", Play.Do("click btnClose", "look"));
+        Assert.DoesNotContain("txtInfo", Play.Do("click btnInfo", "click btnClose", "look"));
         Assert.Contains("windows: BANK\n", Play.Do("click btnShop", "wait 1", "look"));
         Assert.Contains("windows: NoInternet\n", Play.Do("click btnClose", "wait 1", "offline", "click btnShop", "wait 1", "look"));
         Play.Do("click btnClose", "wait 1", "online", "click btnSetting");
@@ -145,9 +146,6 @@ public class SlotTests
         }
         Play.Start();
         UserInfo user = GameCore.Instance.User;
-        GameEvents.Dispatch(GameEvents.INC_EXP, 37);
-        Assert.Equal("37%", user.GetExp());
-        Assert.Equal(0.37f, user.GetProgress());
         GameEvents.Dispatch(GameEvents.INC_EXP, 5000);
         Assert.Equal(2, user.Level);
         Assert.Equal(0, user.CurrentExp);

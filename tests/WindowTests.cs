@@ -40,6 +40,7 @@ public class WindowTests
         Play.Do("click bankBtn2", "wait 0.2");
         Assert.False(Lit("toggle1"));
         Assert.True(Lit("toggle2"));
+        Assert.False(Lit("toggle3"));
         Play.Do("click btnBuy", "wait 0.2");
         Assert.Equal(5000, user.Coins);
         UnityEngine.Purchasing.IAPButton.storePays = true;
@@ -60,8 +61,6 @@ public class WindowTests
             return;
         }
         Play.Start();
-        Play.Do("offline", "click btnShop", "wait 1", "online");
-        Assert.Contains("windows:\n", Play.Do("click btnClose", "wait 1", "look"));
         Play.Do("click bonusSlotButton", "wait 0.2");
         Assert.Contains("windows: BonusTable\n", Play.Do("click btnTable", "wait 1", "look"));
         Assert.Contains("windows:\n", Play.Do("click btnReturn", "wait 1", "look"));

@@ -21,6 +21,8 @@ namespace SlotCore
 
 		private int currentJackpot;
 
+		private UTimer roundTimer;
+
 		/// <summary>
 		/// Chances in each list must sum to 100 for GetPrize to reach every entry; the list index
 		/// also selects the sprite shown.
@@ -80,6 +82,11 @@ namespace SlotCore
 
 		public void CloseGame()
 		{
+			if (roundTimer != null)
+			{
+				roundTimer.Stop();
+			}
+
 			_slotView.SafeItemsList.ForEach(delegate(SafeItem element)
 			{
 				element.onClick -= ClickSafe;
@@ -181,7 +188,7 @@ namespace SlotCore
 
 			_slotView.buttonPickup.gameObject.SetActive(true);
 
-			UTimer.SetTimeout(delegate
+			roundTimer = UTimer.SetTimeout(delegate
 			{
 				UpLevel();
 
