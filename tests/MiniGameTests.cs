@@ -42,14 +42,15 @@ public class MiniGameTests
         Assert.Same(timer, bonus.BonusTimer);
         Assert.Equal(picked, bonus.LastTimeBonusSpin);
         DailyGame safe = GameCore.Instance.User.StrongBoxGame;
-        safe.LastTimeBonusSpin = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 86398;
+        int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        safe.LastTimeBonusSpin = now - 86398;
         Assert.NotNull(safe.BonusTimer);
         Assert.Equal(1, safe.CountBonusSpin);
         Play.Do("wait 3");
         Assert.Equal(2, safe.CountBonusSpin);
         Assert.Null(safe.BonusTimer);
         // Four hours of frames off a full day's countdown, as Core steps them.
-        safe.LastTimeBonusSpin = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 30;
+        safe.LastTimeBonusSpin = now - 30;
         Time.deltaTime = Host.Frame;
         for (int frame = 0; frame < 14400 * 30; frame++)
         {
