@@ -6,8 +6,7 @@ public class Core : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        // The first instance survives scene loads. Later duplicates destroy themselves, so timers
-        // tick only once per frame.
+        // The first instance survives scene loads. Later duplicates destroy themselves.
         if (Instance == null)
         {
             DontDestroyOnLoad(this);
@@ -21,6 +20,9 @@ public class Core : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        UTimer.Update();
+        // Only the kept instance ticks the timers, so a duplicate that is destroyed at frame end
+        // does not tick them twice.
+        if (Instance == this)
+            UTimer.Update();
 	}
 }

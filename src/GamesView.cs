@@ -133,6 +133,8 @@ public class GamesView : MonoBehaviour
 
     protected void CompliteMove()
     {
+        // Removed first: OnDisable may already have completed a move whose tween completes later.
+        SwipeManager.OnSwipeDetected -= Swipe;
         SwipeManager.OnSwipeDetected += Swipe;
         moving = false;
     }

@@ -52,9 +52,8 @@ public class WindowManager: ILogicViewWindow
         var win = listWindows.FindLast(item => item.Type == type);
         // Only one pending callback is kept; a second close before the first ends overwrites it.
         closeEvent = callback;
-        // Animates the window found by type, but FinalClose removes and destroys _currentWindow,
-        // the last opened one.
-        win.MainTransform.DOMoveY(endPosition.y, timeAnimation).SetEase(Ease.InBack).OnComplete(FinalClose);
+        // Animates the window found by type; FinalClose then removes and destroys that window.
+        win.MainTransform.DOMoveY(endPosition.y, timeAnimation).SetEase(Ease.InBack).OnComplete(() => FinalClose(win));
     }
 
     public void ShowWindow(Windows type)
@@ -64,29 +63,31 @@ public class WindowManager: ILogicViewWindow
         var window = GameObject.Instantiate(ResourcesManager.Instance.GetPopup(type), startPosition + new Vector3(0, 0, -(listWindows.Count + 1)), Quaternion.identity);
         _currentWindow = window.GetComponent<IWindow>();
         listWindows.Add(_currentWindow);
+        IWindow opening = _currentWindow;
 
-        _currentWindow.MainTransform.DOMoveY(mainPosition.y, timeAnimation).SetEase(Ease.InBack).OnComplete(FinalOpen);
+        _currentWindow.MainTransform.DOMoveY(mainPosition.y, timeAnimation).SetEase(Ease.InBack).OnComplete(() => FinalOpen(opening));
     }
 
-    private void FinalOpen()
+    private void FinalOpen(IWindow window)
     {
-        Debug.LogError("Window " + _currentWindow + " opened");
-        _currentWindow.Open();
+        Debug.LogError("Window " + window + " opened");
+        window.Open();
     }
 
-    private void FinalClose()
+    private void FinalClose(IWindow window)
     {
-        Debug.LogError("Window " + _currentWindow + " closed");
-        listWindows.Remove(_currentWindow);
-        GameObject.Destroy(_currentWindow.MainTransform.gameObject);
+        Debug.LogError("Window " + window + " closed");
+        listWindows.Remove(window);
+        GameObject.Destroy(window.MainTransform.gameObject);
         // The previous window in the list becomes current again, or null when none are left.
         _currentWindow = listWindows.Count > 0 ? listWindows[listWindows.Count - 1] : null;
         if(closeEvent != null)
         {
-            // The callback runs after the window is destroyed; it is cleared afterwards so it
-            // fires only once.
-            closeEvent();
+            // The callback runs after the window is destroyed; it is cleared first, so it fires
+            // only once and a close that it starts keeps its own callback.
+            Action callback = closeEvent;
             closeEvent = null;
+            callback();
         }
     }
 

@@ -279,6 +279,11 @@ namespace UnityEngine
             }
             return coroutine;
         }
+
+        public void StopCoroutine(Coroutine routine)
+        {
+            Engine.Routines.Remove(routine);
+        }
     }
 
     public class Coroutine

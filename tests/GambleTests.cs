@@ -67,7 +67,7 @@ public class GambleTests
             return;
         }
         Assert.Contains("txtRiskStep: 1", Gamble(3, true));
-        Assert.DoesNotContain("txtRiskStep", Play.Do("click card1", "wait 1.5", "look"));
+        Assert.DoesNotContain("txtRiskStep", Play.Do("click card1", "click btnCollect", "wait 1.5", "look"));
         Play.Do("click btnSpin");
         Assert.Equal(2482, GameCore.Instance.User.Coins);
     }

@@ -94,5 +94,10 @@ public class WindowTests
         Assert.Contains("windows: BANK\n", Play.Do("wait 0.7", "look"));
         Assert.Equal(open, Height("BANK"), 3);
         Assert.Contains("windows:\n", Play.Do("click btnClose", "wait 1", "look"));
+        // Closing the lower window leaves the one above it.
+        GameEvents.Dispatch(GameEvents.LEVEL_UP, 2);
+        Play.Do("wait 1", "online", "click btnShop", "wait 1");
+        Assert.Contains("windows: BANK\n", Play.Do("click btnContinue", "wait 1", "look"));
+        Assert.Equal(open, Height("BANK"), 3);
     }
 }

@@ -105,8 +105,8 @@ namespace SlotCore
         {
             int countSpin = (int)data;
 
-            // Tops up the slot's credits by the new count each time it changes.
-            _mainSlot.refs.credits.depositCredits(countSpin);
+            // Sets the slot's credits to the new count each time it changes.
+            _mainSlot.refs.credits.setCredits(countSpin);
             _slotView.textCountSpin.text = countSpin.ToString();
         }
 

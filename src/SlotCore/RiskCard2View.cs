@@ -108,12 +108,13 @@ namespace SlotCore
         }
 
         /// <summary>
-        /// Locks all cards, reveals the rest after 0.5 s, then turns everything face down at 1 s
-        /// and raises eCloseCard.
+        /// Locks all cards and the close button, reveals the rest after 0.5 s, then turns
+        /// everything face down at 1 s and raises eCloseCard.
         /// </summary>
         private void ClickToCard(RiskCardItem item)
         {
             SetPick(item);
+            btnClose.activate = false;
             item.SetSprite(ConvertIntToSprite(pickCardIndex));
             cardsInField.ForEach(x =>
             {
@@ -137,6 +138,7 @@ namespace SlotCore
         private void CloseCards()
         {
             cardsInField.ForEach(DisableCard);
+            btnClose.activate = true;
 
             if (eCloseCard != null)
             {
@@ -160,7 +162,7 @@ namespace SlotCore
             // Index 14 becomes 14 or 15 at random; 15 is later looked up as "A".
             if (index == 14)
             {
-                var ind = UnityEngine.Random.Range(0, 1.99f);
+                var ind = (int)UnityEngine.Random.Range(0, 1.99f);
                 index = ind == 0 ? 14 : 15;
             }
 
@@ -206,7 +208,7 @@ namespace SlotCore
         {
             var tr = srPick.transform;
             tr.localPosition = new Vector3(item.transform.localPosition.x, tr.localPosition.y, tr.localPosition.z);
-            srPick.enabled = false;
+            srPick.enabled = true;
         }
 
         List<Sprite> GetBaseCardByType(CardType type)

@@ -122,8 +122,8 @@ namespace SlotCore
 
                 GameCore.Instance.gSound.PlaySound(SoundEnums.RISK_WIN);
 
-                // Closing is blocked during the delay, so the player cannot collect before the
-                // doubled amount is shown.
+                // Closing is blocked during the delay, here and on a loss, so the player cannot
+                // collect before the result is shown.
                 _riskView.buttonClose.activate = false;
 
                 UTimer.SetTimeout(delegate
@@ -138,11 +138,15 @@ namespace SlotCore
             {
                 currentMoney = 0;
 
+                _riskView.buttonClose.activate = false;
+
                 UTimer.SetTimeout(delegate
                 {
                     Close();
 
                     click = true;
+
+                    _riskView.buttonClose.activate = true;
                 }, 1);
             }
 

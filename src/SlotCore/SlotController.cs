@@ -23,6 +23,8 @@ namespace SlotCore
 
         private TypeGame typeSpin;
 
+        private Coroutine autoSpinRoutine;
+
         private SState currentState;
 
         public override void Initizalization(SlotDataController data, object slotView)
@@ -185,7 +187,7 @@ namespace SlotCore
         {
             typeSpin = TypeGame.AUTOSPIN;
 
-            _mainSlot.StartCoroutine(AutoSpinStarted());
+            autoSpinRoutine = _mainSlot.StartCoroutine(AutoSpinStarted());
 
             _slotView.BotView.buttonAutoSpin.Activate();
 
@@ -195,6 +197,12 @@ namespace SlotCore
         private void DisableAutoSpin()
         {
             typeSpin = TypeGame.STANDART;
+
+            // Null when the first autospin stops itself before StartCoroutine has returned.
+            if (autoSpinRoutine != null)
+            {
+                _mainSlot.StopCoroutine(autoSpinRoutine);
+            }
 
             _slotView.BotView.buttonAutoSpin.Disable();
 
@@ -415,6 +423,8 @@ namespace SlotCore
 
             // Max bet selects the last entry of BetsList, which assumes the list is in ascending
             // order.
+            currentIndex = _modelGame.BetsList.Length - 1;
+
             currentState.currentBet = _modelGame.BetsList[_modelGame.BetsList.Length - 1];
 
             currentState.currentLineCount = _modelGame.MaxLine;
