@@ -116,15 +116,15 @@ namespace SlotCore
 
             lastCards.Add(cardResult);
 
+            // Closing is blocked during the delay, so the player cannot collect before the result
+            // is shown.
+            _riskView.buttonClose.activate = false;
+
             if (isWin)
             {
                 currentMoney *= 2;
 
                 GameCore.Instance.gSound.PlaySound(SoundEnums.RISK_WIN);
-
-                // Closing is blocked during the delay, here and on a loss, so the player cannot
-                // collect before the result is shown.
-                _riskView.buttonClose.activate = false;
 
                 UTimer.SetTimeout(delegate
                 {
@@ -137,8 +137,6 @@ namespace SlotCore
             } else
             {
                 currentMoney = 0;
-
-                _riskView.buttonClose.activate = false;
 
                 UTimer.SetTimeout(delegate
                 {
