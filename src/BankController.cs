@@ -26,13 +26,13 @@ public class BankController: BaseWindowController
         {
             // Copied per pass so each lambda captures its own index rather than the shared loop
             // variable.
-            int yep = i;
+            int index = i;
             // Assigned with = rather than +=, so reopening replaces the handler instead of
             // stacking copies.
             view.bankItems[i].BankButton.OnClick = () =>
             {
                 view.bankItems[currentItem].SetState(false);
-                currentItem = yep;
+                currentItem = index;
                 view.bankItems[currentItem].SetState(true);
             };
         }

@@ -24,10 +24,10 @@ public class BonusBankController: BaseWindowController
         for (int i = 0; i < view.bankBonusItems.Count; i++)
         {
             // Per-pass copy so each item's lambda invokes its own Button.
-            int yep = i;
+            int index = i;
             view.bankBonusItems[i].OnClick = () =>
             {
-                view.bankBonusItems[yep].GetComponent < Button>().onClick.Invoke();
+                view.bankBonusItems[index].GetComponent < Button>().onClick.Invoke();
             };
         }
     }
