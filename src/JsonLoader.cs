@@ -24,22 +24,22 @@ public class JsonLoader
             var num = 1;
             foreach (JSONObject level in jsonLevels.list)
             {
-                LevelInfo music = new LevelInfo();
-                music.Level = num;
-                music.Coins = (int)level["coins"].f;
-                music.BetList = ConvertJsonToInt(level["bet"].list);
+                LevelInfo info = new LevelInfo();
+                info.Level = num;
+                info.Coins = (int)level["coins"].f;
+                info.BetList = ConvertJsonToInt(level["bet"].list);
 
                 if (level.HasField("game"))
                 {
                     // The "game" value must match a Scenes name exactly, or Enum.Parse throws; an
                     // entry without it gets Scenes.None.
-                    music.GameName = (Scenes)System.Enum.Parse(typeof(Scenes), level["game"].str);
+                    info.GameName = (Scenes)System.Enum.Parse(typeof(Scenes), level["game"].str);
                 }
                 else
                 {
-                    music.GameName = Scenes.None;
+                    info.GameName = Scenes.None;
                 }
-                levels.Add(music);
+                levels.Add(info);
                 num++;
             }
         }
