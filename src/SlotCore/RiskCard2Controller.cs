@@ -84,9 +84,9 @@ namespace SlotCore
             int chance = GetChance();
 
             // Random.Range(1, 100) gives 1..99, so a chance of 60 wins on 60 rolls out of 99.
-            int my = UnityEngine.Random.Range(1, 100);
+            int roll = UnityEngine.Random.Range(1, 100);
 
-            isWin = my <= chance;
+            isWin = roll <= chance;
 
             List < int > _listCards = GetListCard();
 
@@ -162,20 +162,20 @@ namespace SlotCore
 
         private List < int > GetListCard()
         {
-            List < int > _List = new List < int >();
+            List < int > cards = new List < int >();
 
-            List < int > _list = new List<int> { 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14 };
+            List < int > deck = new List<int> { 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14 };
 
             for (int i = 0; i < 5; i++)
             {
-                int index = (int)UnityEngine.Random.Range(0, _list.Count - 0.01f);
+                int index = (int)UnityEngine.Random.Range(0, deck.Count - 0.01f);
 
-                _List.Add(_list[index]);
+                cards.Add(deck[index]);
 
-                _list.RemoveAt(index);
+                deck.RemoveAt(index);
             }
 
-            return _List;
+            return cards;
         }
     }
 }

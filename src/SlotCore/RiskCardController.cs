@@ -99,9 +99,9 @@ namespace SlotCore
             bool isWin = false;
 
             // A roll of 0..99 against the chance, so a chance of 66 wins exactly 66 times in 100.
-            int chance = UnityEngine.Random.Range(0, 100);
+            int roll = UnityEngine.Random.Range(0, 100);
 
-            if (chance < GetChange())
+            if (roll < GetChance())
             {
                 currentStreak++;
 
@@ -151,7 +151,7 @@ namespace SlotCore
             _riskView.ShowCard(cardResult);
         }
 
-        private int GetChange()
+        private int GetChance()
         {
             if (currentStreak + 1 > chance.Length)
                 return chance [chance.Length - 1];
