@@ -124,10 +124,10 @@ namespace SlotCore
             UTimer.SetTimeout(() =>
             {
                 int itemIndex = 0;
-                foreach (var i in cardsInField)
+                foreach (var card in cardsInField)
                 {
-                    if (i == item) continue;
-                    i.SetSprite(ConvertIntToSprite(anotherCard[itemIndex]));
+                    if (card == item) continue;
+                    card.SetSprite(ConvertIntToSprite(anotherCard[itemIndex]));
                     itemIndex++;
                 }
 
@@ -157,7 +157,7 @@ namespace SlotCore
         {
             // The suit is random and unrelated to the index; the float range gives 1 to 4 after
             // the cast.
-            var type = (CardType)UnityEngine.Random.Range(1, 4.99f); ;
+            var type = (CardType)UnityEngine.Random.Range(1, 4.99f);
 
             // Index 14 becomes 14 or 15 at random; 15 is later looked up as "A".
             if (index == 14)
@@ -170,9 +170,7 @@ namespace SlotCore
             // this game's suit lists.
             if (index <= 10 || index == 15)
             {
-                var result = ResourcesManager.Instance.GetBaseCardByType(type).Find(item => item.name == (index == 15 ? "A" : index.ToString()));
-
-                return result;
+                return ResourcesManager.Instance.GetBaseCardByType(type).Find(item => item.name == (index == 15 ? "A" : index.ToString()));
             }
 
             return
