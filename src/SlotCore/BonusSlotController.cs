@@ -113,8 +113,7 @@ namespace SlotCore
         private void SetTimer(object data)
         {
             // Non-UTimer data passes null to the view.
-            UTimer _timer = data as UTimer;
-            _slotView.SetTimer(_timer);
+            _slotView.SetTimer(data as UTimer);
         }
 
         private void Spin()

@@ -89,8 +89,7 @@ namespace SlotCore
 
         private void SetTimer(object data)
         {
-            UTimer _timer = data as UTimer;
-            _slotView.SetTimer(_timer);
+            _slotView.SetTimer(data as UTimer);
         }
 
         private void StartGameLogic()
