@@ -39,9 +39,9 @@ namespace SlotCore
 
             // The phone or tablet bottom and top prefabs follow the screen mode chosen by
             // LoadGame.
-            GameObject PrefabBot = data.screenMode == ScreenMode.IPAD ? Resources.Load<GameObject>("Prefabs/BotViewiPad") : Resources.Load<GameObject>("Prefabs/BotViewiPhone");
+            GameObject PrefabBot = data.screenMode == ScreenMode.IPAD ? Resources.Load<GameObject>(Paths.BOT_VIEW_IPAD) : Resources.Load<GameObject>(Paths.BOT_VIEW_IPHONE);
 
-            GameObject PrefabTop = data.screenMode == ScreenMode.IPAD ? Resources.Load<GameObject>("Prefabs/TopViewiPad") : Resources.Load<GameObject>("Prefabs/TopViewiPhone");
+            GameObject PrefabTop = data.screenMode == ScreenMode.IPAD ? Resources.Load<GameObject>(Paths.TOP_VIEW_IPAD) : Resources.Load<GameObject>(Paths.TOP_VIEW_IPHONE);
 
             _slotView.Initizalization(GameObject.Instantiate(PrefabBot).transform, GameObject.Instantiate(PrefabTop).transform);
 
