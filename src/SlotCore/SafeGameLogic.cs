@@ -232,20 +232,20 @@ namespace SlotCore
 		/// Walks the running total of chances and returns the first index whose total exceeds the
 		/// roll; with chances 30/70, a roll of 0..29 gives 0 and 30..98 gives 1.
 		/// </summary>
-		private int GetPrize(List<ChanceItem<int> > dic)
+		private int GetPrize(List<ChanceItem<int> > prizes)
 		{
 			// The int overload of Random.Range excludes its upper bound, so the roll is 0..98.
-			int chance = Random.Range(0, 99);
+			int roll = Random.Range(0, 99);
 
 			int currentChanceCount = 0;
 
 			int idx = 0;
 
-			foreach (var item in dic)
+			foreach (var item in prizes)
 			{
 				currentChanceCount += item.Chance;
 
-				if (chance < currentChanceCount)
+				if (roll < currentChanceCount)
 					return idx;
 
 				idx++;
