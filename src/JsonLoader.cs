@@ -21,11 +21,11 @@ public class JsonLoader
 
             // Levels are numbered by their order in the file starting at 1, not by a field in the
             // JSON.
-            var num = 1;
+            var levelNumber = 1;
             foreach (JSONObject level in jsonLevels.list)
             {
                 LevelInfo info = new LevelInfo();
-                info.Level = num;
+                info.Level = levelNumber;
                 info.Coins = (int)level["coins"].f;
                 info.BetList = ConvertJsonToInt(level["bet"].list);
 
@@ -40,7 +40,7 @@ public class JsonLoader
                     info.GameName = Scenes.None;
                 }
                 levels.Add(info);
-                num++;
+                levelNumber++;
             }
         }
 

@@ -31,14 +31,14 @@ public class StorageManager
         // An empty list writes no field, so loading keeps the constructor's empty list.
         if (info.OpenGamesIds.Count > 0)
         {
-            JSONObject gIds = JSONObject.Create();
+            JSONObject openGamesIds = JSONObject.Create();
             info.OpenGamesIds.ForEach(item =>
                                           {
-                                              gIds.Add(item);
+                                              openGamesIds.Add(item);
 
 
                                           });
-            data.AddField("OpenGamesIds", gIds);
+            data.AddField("OpenGamesIds", openGamesIds);
         }
         PlayerPrefs.SetString(SAVE_USER_FIELD, data.ToString());
         // Writes to disk now rather than waiting for the application to quit.
@@ -49,8 +49,8 @@ public class StorageManager
     {
         if (PlayerPrefs.HasKey(SAVE_USER_FIELD))
         {
-            string u_info = PlayerPrefs.GetString(SAVE_USER_FIELD);
-            JSONObject data = JSONObject.Create(u_info, -2, false, false);
+            string userJson = PlayerPrefs.GetString(SAVE_USER_FIELD);
+            JSONObject data = JSONObject.Create(userJson, -2, false, false);
             UserInfo info = new UserInfo();
             // Every field is optional. A missing key keeps the UserInfo default (5000 coins, level
             // 1), so saves with fewer fields still load.
