@@ -162,8 +162,8 @@ namespace SlotCore
             // Index 14 becomes 14 or 15 at random; 15 is later looked up as "A".
             if (index == 14)
             {
-                var ind = (int)UnityEngine.Random.Range(0, 1.99f);
-                index = ind == 0 ? 14 : 15;
+                var flip = (int)UnityEngine.Random.Range(0, 1.99f);
+                index = flip == 0 ? 14 : 15;
             }
 
             // Indices up to 10 and 15 come from the shared base cards, while 11 to 14 come from

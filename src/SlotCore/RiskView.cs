@@ -59,13 +59,13 @@ namespace SlotCore
         /// </summary>
         void ShowStack(List<int> stack)
         {
-            var num = 0;
+            var cardIndex = 0;
             for (int i = stack.Count - 1; i >= 0; i--)
             {
-                if (num + 1 > cards.Length) break;
+                if (cardIndex + 1 > cards.Length) break;
 
-                cards[num].sprite = stack[i] == 1 ? iconsCard[1] : iconsCard[2];
-                num++;
+                cards[cardIndex].sprite = stack[i] == 1 ? iconsCard[1] : iconsCard[2];
+                cardIndex++;
             }
         }
 
